@@ -70,6 +70,7 @@ namespace MiddleMan
 					motor.force = motorForce * totalForceFactor;
 
 					joint.useSpring = false;
+					joint.useMotor = true;
 					
 				} else {
 					motor.targetVelocity = 0;

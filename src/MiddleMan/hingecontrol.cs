@@ -54,6 +54,7 @@ namespace MiddleMan
                     motor.targetVelocity = newJointSpeed;
                     motor.force = motorForce;
                     joint.useSpring = false;
+                    joint.useMotor = true;
                 }
                 else
                 {
