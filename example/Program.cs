@@ -13,8 +13,8 @@ for (string line; (line = Console.ReadLine()) != null; ) {
 	string[] words = line.ToUpper().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 	if (line.Trim() == "start" && GameObject.Find("InfoPanel")) {
 		game.StartGame();
-		Host.Frame();
 	} else if (line.Trim() == "restart" && game.restartButton.gameObject.activeSelf) {
+		// The reloaded level runs its Start, which pauses, before the next command.
 		game.OnRestartButton();
 		Host.Frame();
 	} else if (words.Length > 0 && int.TryParse(words[0], out int frames) && words.Skip(1).All(Enum.GetNames<KeyCode>().Contains)) {

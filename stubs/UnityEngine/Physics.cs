@@ -53,13 +53,15 @@ namespace UnityEngine
 			foreach (Collider c in Colliders().Where(c => (layerMask >> c.gameObject.layer & 1) != 0)) {
 				float near = 0, far = maxDistance;
 				for (int i = 0; i < 3; i++) {
-					float t1 = (c.Low[i] - origin[i]) / direction[i], t2 = (c.High[i] - origin[i]) / direction[i];
-					if (direction[i] == 0 && (origin[i] < c.Low[i] || origin[i] > c.High[i])) {
-						far = -1;
-					} else if (direction[i] != 0) {
-						near = Math.Max(near, Math.Min(t1, t2));
-						far = Math.Min(far, Math.Max(t1, t2));
+					if (direction[i] == 0) {
+						if (origin[i] < c.Low[i] || origin[i] > c.High[i]) {
+							far = -1;
+						}
+						continue;
 					}
+					float t1 = (c.Low[i] - origin[i]) / direction[i], t2 = (c.High[i] - origin[i]) / direction[i];
+					near = Math.Max(near, Math.Min(t1, t2));
+					far = Math.Min(far, Math.Max(t1, t2));
 				}
 				if (near <= far && near <= hit.distance) {
 					hit.distance = near;
@@ -85,19 +87,23 @@ namespace UnityEngine
 			for (int i = 0; i < colliders.Count; i++) {
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider a = colliders[i], b = colliders[j];
-					if (!a.rigidbody && !b.rigidbody || !Overlap(a, b) || !overlapping.Add((a, b)) || touching.Contains((a, b)) || !a || !b) {
-						continue;
-					}
-					if (a.isTrigger || b.isTrigger) {
-						Host.Send(a.gameObject, "OnTriggerEnter", b);
-						Host.Send(b.gameObject, "OnTriggerEnter", a);
-					} else {
-						Host.Send(a.gameObject, "OnCollisionEnter", new Collision { gameObject = b.gameObject, relativeVelocity = a.Velocity - b.Velocity });
-						Host.Send(b.gameObject, "OnCollisionEnter", new Collision { gameObject = a.gameObject, relativeVelocity = b.Velocity - a.Velocity });
+					if ((a.rigidbody || b.rigidbody) && a && b && Overlap(a, b) && overlapping.Add((a, b)) && !touching.Contains((a, b))) {
+						Enter(a, b);
 					}
 				}
 			}
 			touching = overlapping;
+		}
+
+		static void Enter(Collider a, Collider b)
+		{
+			if (a.isTrigger || b.isTrigger) {
+				Host.Send(a.gameObject, "OnTriggerEnter", b);
+				Host.Send(b.gameObject, "OnTriggerEnter", a);
+			} else {
+				Host.Send(a.gameObject, "OnCollisionEnter", new Collision { gameObject = b.gameObject, relativeVelocity = a.Velocity - b.Velocity });
+				Host.Send(b.gameObject, "OnCollisionEnter", new Collision { gameObject = a.gameObject, relativeVelocity = b.Velocity - a.Velocity });
+			}
 		}
 
 		static bool Overlap(Collider a, Collider b)
