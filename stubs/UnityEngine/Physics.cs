@@ -8,13 +8,12 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1;
 		public bool isKinematic, useGravity = true;
 
 		/// <summary>
-		/// Changes the velocity by force / mass over one step.
+		/// Changes the velocity by force / mass over one step; every body here has mass 1.
 		/// </summary>
-		public void AddForce(Vector3 force) => velocity += force / mass * Host.FixedStep;
+		public void AddForce(Vector3 force) => velocity += force * Host.FixedStep;
 	}
 
 	/// <summary>
