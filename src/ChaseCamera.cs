@@ -30,10 +30,10 @@ public class ChaseCamera:MonoBehaviour{
 			averagePosition.z = transform.position.z;
 			averagePosition.y += 4;
 			if( players.Count == 2 ){
-				Vector3 realtive = players[0].transform.position - players[1].transform.position;
+				Vector3 relative = players[0].transform.position - players[1].transform.position;
 				// The camera pulls back by 0.9 times the larger axis gap, but never comes nearer
 				// than -20. For example, players 30 apart in x give z = -27.
-				averagePosition.z = Mathf.Min( -20, (float)(-0.9 * Mathf.Max( Mathf.Abs(realtive.y), Mathf.Abs(realtive.x) )) );
+				averagePosition.z = Mathf.Min( -20, (float)(-0.9 * Mathf.Max( Mathf.Abs(relative.y), Mathf.Abs(relative.x) )) );
 			}
 			transform.position = averagePosition;
 		}
