@@ -141,9 +141,9 @@ public class Enemy : MonoBehaviour {
 			hitpoints -= collision.relativeVelocity.magnitude;
 
 			// The hit is credited to whichever player's hierarchy holds the collider.
-			if ((bool)collision.gameObject.GetComponentInParent<Player1> ()) {
+			if (collision.gameObject.GetComponentInParent<Player1> ()) {
 				gameController.AddDamage (0, collision.relativeVelocity.magnitude);
-			} else if ((bool)collision.gameObject.GetComponentInParent<Player2> ()) {
+			} else if (collision.gameObject.GetComponentInParent<Player2> ()) {
 				gameController.AddDamage (1, collision.relativeVelocity.magnitude);
 			}
 
