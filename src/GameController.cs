@@ -115,7 +115,7 @@ public class GameController : MonoBehaviour {
 		}
 		averagePosition /= players.Count;
 
-		GameObject enemy = (GameObject)Instantiate (enemyObject, 
+		Instantiate (enemyObject, 
 		                         new Vector3 (averagePosition,
 		             				mainCamera.transform.position.y + 8,
 		                             players[0].gameObject.transform.position.z), 
